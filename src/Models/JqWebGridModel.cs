@@ -149,9 +149,9 @@ namespace Sellerix.JqGrid.Models
 
                     // GridDataAttribute, который применяется к свойству,
                     // полностью переопределяет логику по умолчанию.
-                    gridDataAttribute = attribute as GridDataAttribute;
-                    if (gridDataAttribute != null)
+                    if (attribute is GridDataAttribute gridData)
                     {
+                        gridDataAttribute = gridData;
                         key = gridDataAttribute.Key;
                         canSearch = gridDataAttribute.CanSearch;
                         canSort = gridDataAttribute.CanSort;
@@ -208,7 +208,7 @@ namespace Sellerix.JqGrid.Models
 
                     // GetElementType returns null for a non-array type, so InnerType here is
                     // always "String".
-                    if (pt.IsGenericType && pt.GetGenericTypeDefinition() == typeof(Vector2<>))
+                    else if (pt.IsGenericType && pt.GetGenericTypeDefinition() == typeof(Vector2<>))
                     {
                         editType = "custom";
                         formatter = "CustomFormatterString";
