@@ -21,7 +21,7 @@ public class ControllerExtensionsTests
         var paginator = new Paginator<Item>(LinqExtensionsTests.Items.AsQueryable(), 2, 3);
 
         Assert.Equal("{\"page\":2,\"total\":2,\"records\":4,\"rows\":[" +
-                     "{\"id\":4,\"name\":\"date\",\"price\":2,\"color\":\"Blue\",\"address\":{\"city\":\"Oslo\"}}]}",
+                     "{\"id\":4,\"name\":\"date\",\"price\":2,\"color\":\"Blue\",\"stock\":2,\"address\":{\"city\":\"Oslo\"}}]}",
             Body(new GridController().JqGridJsonResult(paginator)));
     }
 

@@ -18,6 +18,7 @@ public class Item
     public string Name { get; set; } = "";
     public decimal Price { get; set; }
     public Color Color { get; set; }
+    public int? Stock { get; set; }
     public Address Address { get; set; } = new();
 }
 
@@ -25,10 +26,10 @@ public class LinqExtensionsTests
 {
     public static readonly Item[] Items =
     {
-        new() { Id = 1, Name = "apple", Price = 1.5m, Color = Color.Red, Address = new() { City = "Oslo" } },
+        new() { Id = 1, Name = "apple", Price = 1.5m, Color = Color.Red, Stock = 5, Address = new() { City = "Oslo" } },
         new() { Id = 2, Name = "banana", Price = 0.5m, Color = Color.Green, Address = new() { City = "Bergen" } },
-        new() { Id = 3, Name = "cherry", Price = 3m, Color = Color.Red, Address = new() { City = "Alta" } },
-        new() { Id = 4, Name = "date", Price = 2m, Color = Color.Blue, Address = new() { City = "Oslo" } },
+        new() { Id = 3, Name = "cherry", Price = 3m, Color = Color.Red, Stock = 0, Address = new() { City = "Alta" } },
+        new() { Id = 4, Name = "date", Price = 2m, Color = Color.Blue, Stock = 2, Address = new() { City = "Oslo" } },
     };
 
     private static int[] Ids(IQueryable<Item> query) => query.Select(item => item.Id).ToArray();
@@ -50,6 +51,8 @@ public class LinqExtensionsTests
         // A row that matches both rules appears once.
         Assert.Equal(new[] { 2, 1, 4, 3 }, Ids(Items.AsQueryable().GridQuery(Search("OR", cn, expensive), "Id", ListSortDirection.Descending)));
         Assert.Equal(new[] { 4, 3, 2, 1 }, Ids(Items.AsQueryable().GridQuery(new GridSettings(), "Id", ListSortDirection.Descending)));
+        // A search flag without filters leaves the rows unfiltered.
+        Assert.Equal(new[] { 4, 3, 2, 1 }, Ids(Items.AsQueryable().GridQuery(new GridSettings { IsSearch = true }, "Id", ListSortDirection.Descending)));
     }
 
     [Theory]
@@ -66,6 +69,11 @@ public class LinqExtensionsTests
     [InlineData("Name", WhereOperation.EndWith, "e", new[] { 1, 4 })]
     [InlineData("Name", WhereOperation.DoesNotEndWith, "e", new[] { 2, 3 })]
     [InlineData("Color", WhereOperation.NotEqual, "Red", new[] { 2, 4 })]
+    [InlineData("Stock", WhereOperation.Greater, "1", new[] { 1, 4 })]
+    [InlineData("Stock", WhereOperation.IsNull, "", new[] { 2 })]
+    [InlineData("Stock", WhereOperation.IsNotNull, "", new[] { 1, 3, 4 })]
+    [InlineData("Color", WhereOperation.In, "Red,Blue", new[] { 1, 3, 4 })]
+    [InlineData("Id", WhereOperation.NotIn, "1,2", new[] { 3, 4 })]
     [InlineData("Address.City", WhereOperation.Equal, "Oslo", new[] { 1, 4 })]
     [InlineData("", WhereOperation.Equal, "x", new[] { 1, 2, 3, 4 })]
     public void Where_applies_each_operation(string column, WhereOperation operation, string value, int[] expected)
@@ -78,7 +86,6 @@ public class LinqExtensionsTests
     {
         Assert.Throws<FormatException>(() => Items.AsQueryable().Where("Id", "abc", WhereOperation.Equal));
         Assert.Throws<ArgumentException>(() => Items.AsQueryable().Where("Color", "Purple", WhereOperation.Equal));
-        Assert.Throws<ArgumentOutOfRangeException>(() => Items.AsQueryable().Where("Id", "1", WhereOperation.In));
     }
 
     [Fact]

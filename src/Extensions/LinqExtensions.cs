@@ -68,10 +68,22 @@ public static class LinqExtensions
             });
 
         // Enums are parsed by name; other types go through ChangeType, e.g. "42" becomes Int32 42,
-        // while "abc" for an Int32 member throws FormatException.
-        var filter = Expression.Constant(memberAccess.Type.IsEnum
-            ? Enum.Parse(memberAccess.Type, value.ToString())
-            : Convert.ChangeType(value, memberAccess.Type));
+        // while "abc" for an Int32 member throws FormatException. A Nullable<X> member converts the
+        // value as X.
+        var valueType = Nullable.GetUnderlyingType(memberAccess.Type) ?? memberAccess.Type;
+        Expression ToConstant(object item) => Expression.Constant(valueType.IsEnum
+            ? Enum.Parse(valueType, item.ToString())
+            : Convert.ChangeType(item, valueType), memberAccess.Type);
+        Expression IsIn() => value.ToString()!.Split(',')
+            .Select(item => (Expression)Expression.Equal(memberAccess, ToConstant(item)))
+            .Aggregate(Expression.OrElse);
+
+        // "nu" and "nn" come with empty data and compare the member with null; "in" and "ni" take a
+        // comma-separated list.
+        var filter = operation is WhereOperation.IsNull or WhereOperation.IsNotNull
+            or WhereOperation.In or WhereOperation.NotIn
+            ? Expression.Constant(null)
+            : ToConstant(value);
 
         // String operations pass the raw value to string methods, so the member must be a string.
         Expression condition = operation switch
@@ -91,8 +103,10 @@ public static class LinqExtensions
             WhereOperation.EndWith => GetConditionWithStringMethod(memberAccess, "EndsWith", value),
             WhereOperation.DoesNotEndWith => Expression.Not(
                 GetConditionWithStringMethod(memberAccess, "EndsWith", value)),
-            WhereOperation.IsNull => Expression.Equal(memberAccess, filter),
-            WhereOperation.IsNotNull => Expression.NotEqual(memberAccess, filter),
+            WhereOperation.IsNull => Expression.Equal(Expression.Convert(memberAccess, typeof(object)), filter),
+            WhereOperation.IsNotNull => Expression.NotEqual(Expression.Convert(memberAccess, typeof(object)), filter),
+            WhereOperation.In => IsIn(),
+            WhereOperation.NotIn => Expression.Not(IsIn()),
             _ => throw new ArgumentOutOfRangeException(nameof(operation), operation, null)
         };
 
@@ -122,7 +136,9 @@ public static class LinqExtensions
     public static IQueryable<T> GridQuery<T>(this IQueryable<T> query, GridSettings grid,
         string defaultSortColumn, ListSortDirection defaultDirection)
     {
-        if (grid.IsSearch)
+        // A search without filters, or with filters the binder could not read, leaves the rows
+        // unfiltered.
+        if (grid.IsSearch && grid.Where != null)
         {
             // AND chains one Where per rule. The other branch filters once per rule, concatenates
             // the results and applies Distinct, so a row matching two rules appears once.
