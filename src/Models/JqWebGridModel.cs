@@ -177,15 +177,15 @@ namespace Sellerix.JqGrid.Models
                     var pt = property.PropertyType;
                     // FillOptions takes canSearch and canSort by ref and may change them before
                     // the type-specific settings below use canSearch.
-                    var formatterString =
-                        IJqWebGridExt.FillOptions(pt, ref canSearch, ref canSort, out var type1, out var formatter,
-                            out var frmarray, out var seachOptions);
+                    var searchType =
+                        IJqWebGridExt.FillOptions(pt, ref canSearch, ref canSort, out var sortType, out var formatter,
+                            out var formatOptions, out var searchOptions);
                     // Every generated column is marked required for editing.
                     var rules = new EditRules { Required = true };
 
                     EditOptions? editOptions = new EditOptions();
                     string editType;
-                    string formatter2 = null;
+                    string unformat = null;
 
                     // Arrays and List<> get the collection editor; InnerType is the element type
                     // name, e.g. int[] gives "Int32" and List<string> gives "String".
@@ -196,14 +196,13 @@ namespace Sellerix.JqGrid.Models
                         editOptions.DataInit = "CustomDataInitArray";
                         editOptions.CustomValue = "CustomValueArray";
                         editOptions.CustomElement = "CustomElementArray";
-                        var editOptionsOtherOptionsForArrray = new EditOptionsOtherOptionsForArrray
+                        editOptions.OtherOptions = new EditOptionsOtherOptionsForArrray
                         {
                             CanAdd = true,
                             CanDelete = true,
                             Separator = "\n",
                             InnerType = (pt.IsArray ? pt.GetElementType() : pt.GetGenericArguments()[0])?.Name ?? "String"
                         };
-                        editOptions.OtherOptions = editOptionsOtherOptionsForArrray;
                     }
 
                     // GetElementType returns null for a non-array type, so InnerType here is
@@ -215,14 +214,13 @@ namespace Sellerix.JqGrid.Models
                         editOptions.DataInit = "CustomDataInitString";
                         editOptions.CustomValue = "CustomValueString";
                         editOptions.CustomElement = "CustomElementString";
-                        var editOptionsOtherOptionsForArrray = new EditOptionsOtherOptionsForArrray
+                        editOptions.OtherOptions = new EditOptionsOtherOptionsForArrray
                         {
                             CanAdd = true,
                             CanDelete = true,
                             Separator = "\n",
                             InnerType = pt.GetElementType()?.Name ?? "String"
                         };
-                        editOptions.OtherOptions = editOptionsOtherOptionsForArrray;
                     }
                     else if (pt.IsEnum)
                     {
@@ -231,7 +229,7 @@ namespace Sellerix.JqGrid.Models
                         editType = "select";
                         editOptions.Value = IJqWebGridExt.GetSelectOptions(pt);
                         formatter = "select";
-                        frmarray = new FormatOptions { Value = editOptions.Value };
+                        formatOptions = new FormatOptions { Value = editOptions.Value };
                     }
                     else if (pt.IsValueType)
                     {
@@ -258,7 +256,7 @@ namespace Sellerix.JqGrid.Models
                     {
                         editType = "custom";
                         formatter = "CustomFormatterDictionary";
-                        formatter2 = "CustomUnformatDictionary";
+                        unformat = "CustomUnformatDictionary";
                         editOptions.DataInit = "CustomDataInitDictionary";
                         editOptions.CustomValue = "CustomValueDictionary";
                         editOptions.CustomElement = "CustomElementDictionary";
@@ -316,14 +314,14 @@ namespace Sellerix.JqGrid.Models
                         {
                             case DataType.DateTime:
                                 formatter = "date";
-                                frmarray = new FormatOptions { Srcformat = "u", NewFormat = "m/d/Y h:i:s A" };
+                                formatOptions = new FormatOptions { Srcformat = "u", NewFormat = "m/d/Y h:i:s A" };
                                 if (canSearch)
                                     searchop = new string[] { "eq", "ne", "le", "lt", "gt", "ge", "bt" };
                                 stype = "dateTimePick";
                                 break;
                             case DataType.Date:
                                 formatter = "date";
-                                frmarray = new FormatOptions { Srcformat = "u", NewFormat = "m/d/Y" };
+                                formatOptions = new FormatOptions { Srcformat = "u", NewFormat = "m/d/Y" };
                                 if (canSearch)
                                     searchop = new string[] { "eq", "ne", "le", "lt", "gt", "ge", "bt" };
                                 stype = "datePick";
@@ -334,7 +332,7 @@ namespace Sellerix.JqGrid.Models
                         // still true; otherwise they stay as FillOptions left them.
                         if (searchop != null)
                         {
-                            seachOptions = new SearchOptions(searchop, null, stype, null, null);
+                            searchOptions = new SearchOptions(searchop, null, stype, null, null);
                         }
                     }
 
@@ -343,12 +341,12 @@ namespace Sellerix.JqGrid.Models
                     if (gridDataAttribute != null && (!string.IsNullOrEmpty(gridDataAttribute.Link)))
                     {
                         formatter = "showlink";
-                        frmarray = new LinkFormatOptions(gridDataAttribute.Link, null);
+                        formatOptions = new LinkFormatOptions(gridDataAttribute.Link, null);
                     }
 
-                    columns.Add(new JqWebGridColumn(label, name, dbColumnName, seachOptions, type1, frmarray,
-                        key, edit, editType, editOptions, rules, canSort, formatterString, formatter,
-                        canSearch, menu, formatter2, hidden));
+                    columns.Add(new JqWebGridColumn(label, name, dbColumnName, searchOptions, sortType, formatOptions,
+                        key, edit, editType, editOptions, rules, canSort, searchType, formatter,
+                        canSearch, menu, unformat, hidden));
                 }
             }
 
