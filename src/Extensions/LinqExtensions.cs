@@ -24,17 +24,13 @@ public static class LinqExtensions
 
         direction ??= defaultDirection;
 
-        var methodName = "OrderBy" + (direction.Value == ListSortDirection.Ascending ? "" : "descending");
+        var methodName = "OrderBy" + (direction.Value == ListSortDirection.Ascending ? "" : "Descending");
         var parameter = Expression.Parameter(query.ElementType, "p");
         // A dotted path becomes nested member access: "Customer.Address.City" gives
         // p.Customer.Address.City. An unknown name makes Expression.Property throw.
         var memberAccess = sortColumn!.Split('.')
             .Aggregate<string, MemberExpression>(null, (current, property) =>
-            {
-                var parameterExpr = current as Expression;
-                parameterExpr ??= parameter;
-                return Expression.Property(parameterExpr, property);
-            });
+                Expression.Property(current ?? (Expression)parameter, property));
         var orderByExpression = Expression.Lambda(memberAccess, parameter);
 
         // The key type is taken from the resolved member, so the sort expression gets the member's
@@ -61,11 +57,7 @@ public static class LinqExtensions
         var parameter = Expression.Parameter(query.ElementType, "p");
         var memberAccess = column.Split('.')
             .Aggregate<string, MemberExpression>(null, (current, property) =>
-            {
-                var parameterExpr = current as Expression;
-                parameterExpr ??= parameter;
-                return Expression.Property(parameterExpr, property);
-            });
+                Expression.Property(current ?? (Expression)parameter, property));
 
         // Enums are parsed by name; other types go through ChangeType, e.g. "42" becomes Int32 42,
         // while "abc" for an Int32 member throws FormatException. A Nullable<X> member converts the
