@@ -41,16 +41,16 @@ public class GridModelBinder : IModelBinder
             settings.SortOrder =
                 string.IsNullOrEmpty(order)
                     ? null
-                    : (System.ComponentModel.ListSortDirection?)(order == "asc"
+                    : order == "asc"
                         ? System.ComponentModel.ListSortDirection.Ascending
-                        : System.ComponentModel.ListSortDirection.Descending);
+                        : System.ComponentModel.ListSortDirection.Descending;
 
             var filters = request.Query["filters"];
-            var fo = new JsonSerializerOptions();
+            var filterOptions = new JsonSerializerOptions();
             // Operations in the rules are read as strings through this converter into
             // WhereOperation values.
-            fo.Converters.Add(new JsonStringEnumConverterEx<WhereOperation>());
-            settings.Where = string.IsNullOrEmpty(filters) ? null : JsonSerializer.Deserialize<Filter>(filters, fo);
+            filterOptions.Converters.Add(new JsonStringEnumConverterEx<WhereOperation>());
+            settings.Where = string.IsNullOrEmpty(filters) ? null : JsonSerializer.Deserialize<Filter>(filters, filterOptions);
         }
         catch (Exception e)
         {
@@ -60,7 +60,6 @@ public class GridModelBinder : IModelBinder
             settings.Page = 1;
             settings.SortOrder = System.ComponentModel.ListSortDirection.Ascending;
             settings.Where = null;
-            settings.Page = 1;
             settings.RowsPerPage = 30;
         }
 
