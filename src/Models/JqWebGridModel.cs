@@ -178,7 +178,7 @@ namespace Sellerix.JqGrid.Models
                     // FillOptions takes canSearch and canSort by ref and may change them before
                     // the type-specific settings below use canSearch.
                     var searchType =
-                        IJqWebGridExt.FillOptions(pt, ref canSearch, ref canSort, out var sortType, out var formatter,
+                        JqWebGridExt.FillOptions(pt, ref canSearch, ref canSort, out var sortType, out var formatter,
                             out var formatOptions, out var searchOptions);
                     // Every generated column is marked required for editing.
                     var rules = new EditRules { Required = true };
@@ -227,7 +227,7 @@ namespace Sellerix.JqGrid.Models
                         // The same value list feeds the edit select and the select formatter, so
                         // cells show the enum names.
                         editType = "select";
-                        editOptions.Value = IJqWebGridExt.GetSelectOptions(pt);
+                        editOptions.Value = JqWebGridExt.GetSelectOptions(pt);
                         formatter = "select";
                         formatOptions = new FormatOptions { Value = editOptions.Value };
                     }
@@ -271,7 +271,7 @@ namespace Sellerix.JqGrid.Models
                         if (genericArguments[0]?.IsEnum ?? false)
                         {
                             editOptionsOtherOptionsForDictionary.KeyType = "Select";
-                            var keyEditOptionsSelect = IJqWebGridExt.GetSelectOptions(genericArguments[0]);
+                            var keyEditOptionsSelect = JqWebGridExt.GetSelectOptions(genericArguments[0]);
                             editOptionsOtherOptionsForDictionary.KeyOptions =
                                 new JqWebGridColumnSimpleOptions(null, null, null)
                                 {
@@ -283,7 +283,7 @@ namespace Sellerix.JqGrid.Models
                         if (genericArguments[1]?.IsEnum ?? false)
                         {
                             editOptionsOtherOptionsForDictionary.ValueType = "Select";
-                            var valueEditOptionsSelect = IJqWebGridExt.GetSelectOptions(genericArguments[1]);
+                            var valueEditOptionsSelect = JqWebGridExt.GetSelectOptions(genericArguments[1]);
                             editOptionsOtherOptionsForDictionary.ValueOptions = new JqWebGridColumnSimpleOptions(null, null, null)
                             {
                                 EditOptions = new EditOptions { Value = valueEditOptionsSelect },

@@ -3,7 +3,7 @@ namespace Sellerix.JqGrid.Models;
 /// <summary>
 /// Column options that follow from a property's type.
 /// </summary>
-public static class IJqWebGridExt
+public static class JqWebGridExt
 {
     private static readonly string[] CompareOperations = { "eq", "ne", "lt", "le", "gt", "ge" };
     private static readonly string[] StringOperations = { "eq", "ne", "bw", "bn", "ew", "en", "cn", "nc" };
